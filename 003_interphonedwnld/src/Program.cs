@@ -21,7 +21,7 @@ namespace interphonedwnld
                 args[i] = args[i].Trim();
             }
             //COMBINE SPLIT STRING FOR TINY BUGGY BUGS read input
-            string combinedargs = string.Join("", args); ;
+            string combinedargs = string.Join("", args);
 
             char[] c = { ' ', '=', '"', '\t', ',' };
             string[] newargs = null;
