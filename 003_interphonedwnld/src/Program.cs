@@ -23,13 +23,13 @@ namespace interphonedwnld
             //COMBINE SPLIT STRING FOR TINY BUGGY BUGS read input
             string combinedargs = string.Join("", args);
 
-            char[] c = { ' ', '=', '"', '\t', ',' };
+            char[] delimiters = { ' ', '=', '"', '\t', ',' };
             string[] newargs = null;
 
             try
             {
                 //TRIM THE COMMAND
-                newargs = combinedargs.Split(c);
+                newargs = combinedargs.Split(delimiters);
                 thisfile = newargs[1].Trim();
             }
             catch (Exception ex)
